@@ -16,6 +16,7 @@ public class ControlAdmob : MonoBehaviour {
 		lastTime = Time.time;
 	}
 	public void OnCallFirstInterstitial(){
+		AdsControler.RequesInterstitial_Android();
 	}
 	public void OnEnable(){
 	}

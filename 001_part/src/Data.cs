@@ -15,11 +15,11 @@ public class Data {
 
 	public static bool CheckRate ()
 	{
-		// Counts launches 1 to 50. On the fiftieth call it stores 100 and returns true; 100
+		// Counts launches 1 to 49. On the fiftieth call it stores 100 and returns true; 100
 		// matches neither branch, so the prompt shows only once.
 		string lnValue = ReadWriteFileText.GetStringFromPrefab (_linkRate);
 		if (lnValue != string.Empty) {
-			if(int.Parse(lnValue.Trim()) == 50)
+			if(int.Parse(lnValue.Trim()) == 49)
 			{
 				ReadWriteFileText.SaveStringToPrefab(_linkRate, 100+string.Empty);
 				return true;

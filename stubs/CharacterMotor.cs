@@ -1,0 +1,9 @@
+// Stand-in for CharacterMotor, the engine's standard character script: just the two fields that
+// test.cs sets.
+using UnityEngine;
+
+public class CharacterMotor : MonoBehaviour
+{
+	public Vector3 inputMoveDirection;
+	public bool inputJump;
+}
