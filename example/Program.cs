@@ -10,35 +10,27 @@ static void Run(int frames, float deltaTime = 0.02f)
 }
 
 Debug.Log("== Weather and character-controller pack");
-var rain = new GameObject("Rain");
-var snow = new GameObject("Snow");
-snow.SetActive(false);
-var preview = new GameObject("Preview").AddComponent<PreviewScript>();
-preview.rainPrefab = rain;
-preview.snowPrefab = snow;
+var preview = Scene.Preview();
 var emitter = Scene.Emitter(2f);
 emitter.gameObject.AddComponent<ParticleHit>();
 emitter.gameObject.AddComponent<SplashScript_Legacy>().splash = new GameObject("Splash").transform;
-var jumper = new GameObject("Jumper");
-jumper.AddComponent<CharacterController>();
-var jumping = jumper.AddComponent<testt>();
-var fps = new GameObject("FPS");
-var motor = fps.AddComponent<CharacterMotor>();
-fps.AddComponent<test>();
+var jumping = Scene.Jumper();
+var jumper = jumping.transform;
+var motor = Scene.FpsInput();
 Input.SetAxis("Horizontal", 0.5f);
 Input.Press("mouse 0");
 Engine.Step();
 // ParticleHit prints every frame, so the emitter is switched off after one.
 emitter.gameObject.SetActive(false);
-Debug.Log("Click: rain " + rain.activeSelf + ", snow " + snow.activeSelf);
+Debug.Log("Click: rain " + preview.rainPrefab.activeSelf + ", snow " + preview.snowPrefab.activeSelf);
 Debug.Log("Splash at " + GameObject.Find("Splash(Clone)").transform.position + ", particle energy now " + emitter.particles[0].energy);
 Debug.Log("FPS input: move " + motor.inputMoveDirection + ", jump " + motor.inputJump);
 Input.Release("mouse 0");
 Run(30);
-Debug.Log("After 0.6 s the splash is " + (GameObject.Find("Splash(Clone)") ? "still there" : "removed") + "; the jumper walked to " + jumper.transform.position);
+Debug.Log("After 0.6 s the splash is " + (GameObject.Find("Splash(Clone)") ? "still there" : "removed") + "; the jumper walked to " + jumper.position);
 Input.Press("Jump");
 Run(10);
-Debug.Log("Jump held: jumper at " + jumper.transform.position + ", FPS jump " + motor.inputJump);
+Debug.Log("Jump held: jumper at " + jumper.position + ", FPS jump " + motor.inputJump);
 Run(60);
 Debug.Log("Landed and jumped again: second lockout " + jumping.esperarSalto2);
 Input.Release("Jump");

@@ -85,6 +85,32 @@ public static class Scene
 		return screen;
 	}
 
+	public static PreviewScript Preview()
+	{
+		var preview = new GameObject("Preview").AddComponent<PreviewScript>();
+		preview.rainPrefab = new GameObject("Rain");
+		preview.snowPrefab = new GameObject("Snow");
+		preview.snowPrefab.SetActive(false);
+		return preview;
+	}
+
+	public static testt Jumper()
+	{
+		var jumper = new GameObject("Jumper");
+		jumper.AddComponent<CharacterController>();
+		return jumper.AddComponent<testt>();
+	}
+
+	/// <summary>
+	/// The FPS input on its motor, added first as RequireComponent asks.
+	/// </summary>
+	public static CharacterMotor FpsInput()
+	{
+		var motor = new GameObject("FPS").AddComponent<CharacterMotor>();
+		motor.gameObject.AddComponent<test>();
+		return motor;
+	}
+
 	public static ParticleEmitter Emitter(float energy)
 	{
 		var emitter = new GameObject("Emitter").AddComponent<ParticleEmitter>();

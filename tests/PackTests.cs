@@ -25,12 +25,9 @@ public class PackTests : SceneTest
 	[Fact]
 	public void PreviewClicksSwapRainAndSnow()
 	{
-		var rain = new GameObject("Rain");
-		var snow = new GameObject("Snow");
-		snow.SetActive(false);
-		var preview = new GameObject("Preview").AddComponent<PreviewScript>();
-		preview.rainPrefab = rain;
-		preview.snowPrefab = snow;
+		var preview = Scene.Preview();
+		var rain = preview.rainPrefab;
+		var snow = preview.snowPrefab;
 		Input.Press("mouse 0");
 		Engine.Step();
 		Assert.Equal((false, true), (rain.activeSelf, snow.activeSelf));
@@ -44,17 +41,16 @@ public class PackTests : SceneTest
 	[Fact]
 	public void JumperWalksJumpsAndItsLockoutsEnd()
 	{
-		var jumper = new GameObject("Jumper");
-		jumper.AddComponent<CharacterController>();
-		var jumping = jumper.AddComponent<testt>();
+		var jumping = Scene.Jumper();
+		var jumper = jumping.transform;
 		Input.SetAxis("Horizontal", 1f);
 		Run(2);
-		var x = jumper.transform.position.x;
+		var x = jumper.position.x;
 		Engine.Step();
-		Assert.Equal(6f * 0.02f, jumper.transform.position.x - x, 3);
+		Assert.Equal(6f * 0.02f, jumper.position.x - x, 3);
 		Input.Press("Jump");
 		Run(10);
-		Assert.True(jumper.transform.position.y > 0f);
+		Assert.True(jumper.position.y > 0f);
 		Run(50);
 		Input.Release("Jump");
 		Run(50);
@@ -87,17 +83,15 @@ public class PackTests : SceneTest
 	[Fact]
 	public void FpsInputTurnsScaledAxesIntoTheMotorsMove()
 	{
-		var fps = new GameObject("FPS");
-		var motor = fps.AddComponent<CharacterMotor>();
-		fps.AddComponent<test>();
-		fps.transform.rotation = new Quaternion { y = 0.7071068f, w = 0.7071068f };
+		var motor = Scene.FpsInput();
+		motor.transform.rotation = new Quaternion { y = 0.7071068f, w = 0.7071068f };
 		Input.SetAxis("Horizontal", 0.5f);
 		Input.Press("Jump");
 		Engine.Step();
 		Assert.Equal(-0.25f, motor.inputMoveDirection.z, 3);
 		Assert.Equal(0f, motor.inputMoveDirection.x, 3);
 		Assert.True(motor.inputJump);
-		fps.transform.rotation = Quaternion.identity;
+		motor.transform.rotation = Quaternion.identity;
 		Input.SetAxis("Vertical", 0.5f);
 		Engine.Step();
 		Assert.Equal(0.5f, motor.inputMoveDirection.magnitude, 3);
