@@ -2,12 +2,7 @@
 // part (the scene, the frames and the input), and prints what comes out.
 using System.Linq;
 using UnityEngine;
-
-static void Run(int frames, float deltaTime = 0.02f)
-{
-	for (var i = 0; i < frames; i++)
-		Engine.Step(deltaTime);
-}
+using static Scene;
 
 Debug.Log("== Weather and character-controller pack");
 var preview = Scene.Preview();

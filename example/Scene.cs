@@ -8,6 +8,15 @@ using UnityEngine;
 /// </summary>
 public static class Scene
 {
+	/// <summary>
+	/// Steps that many frames of the player loop.
+	/// </summary>
+	public static void Run(int frames, float deltaTime = 0.02f)
+	{
+		for (var i = 0; i < frames; i++)
+			Engine.Step(deltaTime);
+	}
+
 	public static GameObject Child(GameObject parent, string name)
 	{
 		var g = new GameObject(name);

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// The game's scripts (001_part), grouped by script.

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// The weather and character-controller pack's scripts (002_part).

@@ -27,12 +27,6 @@ public abstract class SceneTest
 
 	protected string[] Lines() => output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
 
-	protected static void Run(int frames, float deltaTime = 0.02f)
-	{
-		for (var i = 0; i < frames; i++)
-			Engine.Step(deltaTime);
-	}
-
 	/// <summary>
 	/// Every live object of that name, each renamed so that the next call finds only new ones.
 	/// </summary>
