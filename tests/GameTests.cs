@@ -11,6 +11,14 @@ public class GameTests : SceneTest
 {
 	static float Speed(GameObject shot) => shot.GetComponent<Rigidbody>().velocity.x;
 
+	static ControlPlayer StartedPlayer()
+	{
+		Scene.GameManagement();
+		var player = Scene.Player();
+		Engine.Step();
+		return player;
+	}
+
 	// AffectionPlayButton
 
 	[Fact]
@@ -136,9 +144,7 @@ public class GameTests : SceneTest
 	[Fact]
 	public void PlayerWeaponsFireWithControl()
 	{
-		Scene.GameManagement();
-		var player = Scene.Player();
-		Engine.Step();
+		var player = StartedPlayer();
 		player.OnFirePowerDark(true);
 		Assert.Equal(new[] { 100f, 100f, 100f }, Take("PowerDark(Clone)").Select(Speed));
 		player.OnFirePowerDark(false);
@@ -154,9 +160,7 @@ public class GameTests : SceneTest
 	[Fact]
 	public void PlayerWithoutControlFiresOnlyTheTripleShot()
 	{
-		Scene.GameManagement();
-		var player = Scene.Player();
-		Engine.Step();
+		var player = StartedPlayer();
 		player.SendMessage("OnSetActiveMele", true);
 		player.OnSetActiveController(false);
 		Engine.Step();
@@ -175,9 +179,7 @@ public class GameTests : SceneTest
 	[Fact]
 	public void CastReleaseFiresTheStoredSkill()
 	{
-		Scene.GameManagement();
-		var player = Scene.Player();
-		Engine.Step();
+		var player = StartedPlayer();
 		player.OnSetActiveEffectCast(1);
 		Assert.True(player.skillCasts[0].activeSelf);
 		player.OnSetInactiveEffectCast();
