@@ -83,7 +83,7 @@ public class GameTests : SceneTest
 		AdsControler.ShowInterstitialOverGame_Android();
 		AdsControler.RequesInterstitial_Android();
 		AdsControler.ShowInterstitialOverGame_Android();
-		Assert.Equal(new[] { "Interstitial ad shows" }, Lines());
+		Assert.Equal(new[] { "Interstitial ad shows", "Interstitial ad shows" }, Lines());
 	}
 
 	[Fact]
@@ -93,6 +93,9 @@ public class GameTests : SceneTest
 		AdsControler.RequesInterstitial_Android();
 		Assert.StartsWith("Ads are not available", ads.m_IsShowing);
 		Assert.True(AdsControler.show);
+		GoogleMobileAd.Init();
+		AdsControler.RequesInterstitial_Android();
+		Assert.False(AdsControler.show);
 	}
 
 	[Fact]

@@ -78,6 +78,8 @@ public class PackTests : SceneTest
 		Engine.Step();
 		emitter.particles = new[] { new Particle { energy = 1f } };
 		Engine.Step();
+		emitter.particles = new Particle[0];
+		Engine.Step();
 		Assert.Equal(new[] { "Particle1energy is2", "Hit Surface.", "Particle1energy is1" }, Lines());
 	}
 

@@ -32,11 +32,13 @@ public class AdsControler : MonoBehaviour
 	void OnInterstitialAdsLoaded ()
 	{
 	   show = false;
+	   requesAds = false;
 	}
 
 	void OnInterstitialAdsFailedLoading ()
 	{
 	   show = true;
+	   requesAds = false;
 	  m_IsShowing="Ads are not available right now. Please try again later!";
 	}
 	
@@ -131,18 +133,19 @@ public class AdsControler : MonoBehaviour
 
 	public static void RequesInterstitial_Android()
 	{
-		// Once requesAds is set, this method starts no further loads.
+		// requesAds is set before the load starts and stays set until its result comes back, so this
+		// method starts one load at a time.
 		if (show == true && requesAds == false)
 		{
-			GoogleMobileAd.LoadInterstitialAd();
 			requesAds=true;
+			GoogleMobileAd.LoadInterstitialAd();
 		}
 	}
 	
 	
 	public static bool IsInterstitialReady_Android ()
 	{
-		return GoogleMobileAd.IsInited;
+		return show == false;
 	}
 	
 	public static void ShowInterstitialOverGame_Android()

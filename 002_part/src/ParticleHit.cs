@@ -10,6 +10,10 @@ public class ParticleHit : MonoBehaviour
 	public virtual void LateUpdate()
 	{
 		ParticleEmitter particleEmitter = GetComponent<ParticleEmitter>();
+		if (particleEmitter.particleCount == 0)
+		{
+			return;
+		}
 		MonoBehaviour.print("Particle" + 1 + "energy is" + particleEmitter.particles[0].energy);
 		if (particleEmitter.particles[0].energy > particleEmitter.maxEnergy)
 		{

@@ -25,11 +25,6 @@ public class testt : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		// Space is not tied to being grounded, so this path also gives the extra mid-air jump.
-		if (Input.GetKeyDown(KeyCode.Space) && !esperarSalto)
-		{
-			Jump();
-		}
 		var characterController = (CharacterController)GetComponent(typeof(CharacterController));
 		if (characterController.isGrounded)
 		{
@@ -44,6 +39,12 @@ public class testt : MonoBehaviour
 				moveDirection.y = velocidadSalto;
 				Jump2();
 			}
+		}
+		// Space is not tied to being grounded, so this path also gives the extra mid-air jump.
+		// It comes after the grounded block, whose reset of moveDirection would undo it.
+		if (Input.GetKeyDown(KeyCode.Space) && !esperarSalto)
+		{
+			Jump();
 		}
 		// Gravity applies every frame, including while grounded.
 		moveDirection.y -= gravedad * Time.deltaTime;
