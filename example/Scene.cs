@@ -103,11 +103,11 @@ public static class Scene
 		return preview;
 	}
 
-	public static testt Jumper()
+	public static DoubleJumpController Jumper()
 	{
 		var jumper = new GameObject("Jumper");
 		jumper.AddComponent<CharacterController>();
-		return jumper.AddComponent<testt>();
+		return jumper.AddComponent<DoubleJumpController>();
 	}
 
 	/// <summary>
@@ -116,7 +116,7 @@ public static class Scene
 	public static CharacterMotor FpsInput()
 	{
 		var motor = new GameObject("FPS").AddComponent<CharacterMotor>();
-		motor.gameObject.AddComponent<test>();
+		motor.gameObject.AddComponent<FPSInputController>();
 		return motor;
 	}
 

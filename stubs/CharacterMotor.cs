@@ -1,5 +1,5 @@
 // Stand-in for CharacterMotor, the engine's standard character script: just the two fields that
-// test.cs sets.
+// FPSInputController.cs sets.
 using UnityEngine;
 
 public class CharacterMotor : MonoBehaviour

@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class testt : MonoBehaviour
+public class DoubleJumpController : MonoBehaviour
 {
 	public float rapides;
 	public float gravedad;
@@ -14,7 +14,7 @@ public class testt : MonoBehaviour
 	public int dobleSalto;
 	public int dobleSalto2;
 	private Vector3 moveDirection;
-	public testt()
+	public DoubleJumpController()
 	{
 		rapides = 6f;
 		gravedad = 20f;

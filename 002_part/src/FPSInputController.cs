@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 [AddComponentMenu("Character/FPS Input Controller")]
 [RequireComponent(typeof(CharacterMotor))]
-public class test : MonoBehaviour
+public class FPSInputController : MonoBehaviour
 {
 	private CharacterMotor motor;
 	
