@@ -8,15 +8,15 @@ public class AffectionPlayButton : MonoBehaviour {
 	public float cd;
 	private float currentTime;
 	private float lastTime;
-	private float speed;
-	private bool chanceOpacity;
+	private float alpha;
+	private bool fadingOut;
 	private bool stopO;
 
 	// Use this for initialization
 	void Start () {
 		lastTime = Time.time;
-		speed = 0.4f;
-		chanceOpacity = true;
+		alpha = 0.4f;
+		fadingOut = true;
 	}
 
 	void OnSetStopO(bool stopOx){
@@ -29,21 +29,21 @@ public class AffectionPlayButton : MonoBehaviour {
 			lastTime = currentTime;
 			// The direction flips one step past each bound, so alpha swings between about 0.3 and
 			// 0.9.
-			if(speed<=0.35f){
-				chanceOpacity = false;
-			}else if(speed>=0.85f){
-				chanceOpacity = true;
+			if(alpha<=0.35f){
+				fadingOut = false;
+			}else if(alpha>=0.85f){
+				fadingOut = true;
 			}
 
-			if(!chanceOpacity){
-				speed+=0.1f;
+			if(!fadingOut){
+				alpha+=0.1f;
 			}else{
-				speed-=0.1f;
+				alpha-=0.1f;
 			}
 
-			// While stopO is set, alpha stays 0 even though speed keeps cycling.
+			// While stopO is set, the shown alpha is 0 even though alpha keeps cycling.
 			if(!stopO)
-				this.GetComponent<GUITexture>().color = new Color(1,1,1,speed);
+				this.GetComponent<GUITexture>().color = new Color(1,1,1,alpha);
 			else
 				this.GetComponent<GUITexture>().color = new Color(1,1,1,0);
 		}

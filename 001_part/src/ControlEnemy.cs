@@ -9,7 +9,7 @@ public class ControlEnemy : MonoBehaviour
     public int score;
     private bool onWall;
     private int  ic;
-    private float xpx;
+    private float slideX;
 	void Start () 
     {
         // Zero counts as unset and becomes the default of 10.
@@ -81,12 +81,12 @@ public class ControlEnemy : MonoBehaviour
             {
                  // Takes the current x first, so moves made elsewhere are kept. The slide then
                  // ignores ic and speedMove, for example 3.0 to 2.8 to 2.6.
-                 if (xpx != transform.position.x)
+                 if (slideX != transform.position.x)
                 {
-                    xpx = transform.position.x;
+                    slideX = transform.position.x;
                 }
-                xpx -= 0.2f;
-                transform.position = new Vector3(xpx, transform.position.y, transform.position.z);
+                slideX -= 0.2f;
+                transform.position = new Vector3(slideX, transform.position.y, transform.position.z);
             }
         }
         else
@@ -99,8 +99,8 @@ public class ControlEnemy : MonoBehaviour
         GameObject.Find("GameManagement").SendMessage("OnSetCombo");
         GameObject.Find("GameManagement").SendMessage("OnAddScores", score);
         // The pickup spawns at z = 0 even after OnMoveZ has set the enemy to z = -1.
-        GameObject t1 = (GameObject)Instantiate(point, new Vector3(transform.position.x, transform.position.y, 0), point.transform.rotation);
-        t1.SendMessage("OnAutoSendPlayer");
+        GameObject pickup = (GameObject)Instantiate(point, new Vector3(transform.position.x, transform.position.y, 0), point.transform.rotation);
+        pickup.SendMessage("OnAutoSendPlayer");
         Destroy(this.gameObject);
     }
 

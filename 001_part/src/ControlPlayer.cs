@@ -21,7 +21,7 @@ public class ControlPlayer : MonoBehaviour {
 	private bool onPos;
 	private bool hasController;
 	public GameObject audioG;
-	private int testSkill;
+	private int storedSkill;
 	// Use this for initialization
 	void Start () {
 		hasController = true;
@@ -47,11 +47,11 @@ public class ControlPlayer : MonoBehaviour {
 				Destroy(d.gameObject,3);
 			}
 	}
-	public void OnFirePowerDark(bool tpf){
+	public void OnFirePowerDark(bool triple){
 		if(powerDark){
 			// The triple shot ignores hasController and fires at the base speed. The single shot
 			// adds 125 to speedDark.
-			if(tpf){
+			if(triple){
 				GameObject a = Instantiate(powerDark, gunner[0].transform.position, powerDark.transform.rotation) as GameObject;
 				GameObject b = Instantiate(powerDark, gunner[1].transform.position, powerDark.transform.rotation) as GameObject;
 				GameObject c = Instantiate(powerDark, gunner[2].transform.position, powerDark.transform.rotation) as GameObject;
@@ -145,10 +145,10 @@ public class ControlPlayer : MonoBehaviour {
 	/// </summary>
 	public void OnSetActiveEffectCast(int c){
 		if(c==1){
-			testSkill = c;
+			storedSkill = c;
 			skillCasts[0].SetActive(true);
 		}else{
-			testSkill = c;
+			storedSkill = c;
 			skillCasts[0].SetActive(false);
 			skillCasts[1].SetActive(true);}
 	}
@@ -156,18 +156,18 @@ public class ControlPlayer : MonoBehaviour {
 	public void OnSetInactiveEffectCast(){
 		// Releasing a cast fires the stored skill: 1 fires a single dark shot, 2 fires the sword.
 		// Then every cast is hidden and the skill is cleared.
-		if(testSkill==1){
+		if(storedSkill==1){
 			OnFirePowerDark(false);
-		}else if(testSkill==2){
+		}else if(storedSkill==2){
 			OnFirePowerSword();
 		}else{
-			testSkill = 0;
+			storedSkill = 0;
 		}
 		foreach(GameObject c in skillCasts){
 			if(c.activeSelf)
 				c.SetActive(false);
 		}
-		testSkill = 0;
+		storedSkill = 0;
 	}
 	public void OnCallRangerWeapon(){
 		if(hasController)

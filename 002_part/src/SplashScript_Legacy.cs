@@ -15,11 +15,11 @@ public class SplashScript_Legacy : MonoBehaviour
 		{
 			if (particles[i].energy > particleEmitter.maxEnergy)
 			{
-				Transform transform = (Transform)Instantiate(splash, particles[i].position, Quaternion.identity);
+				Transform splashCopy = (Transform)Instantiate(splash, particles[i].position, Quaternion.identity);
 				// Zero energy ends the particle so it spawns only one splash.
 				particles[i].energy = 0f;
 				// Each splash is removed half a second after it appears.
-				Destroy(transform.gameObject, 0.5f);
+				Destroy(splashCopy.gameObject, 0.5f);
 			}
 			i++;
 		}
