@@ -43,7 +43,7 @@ public class Data {
 		for (int i=0; i<leng; i++) {
 			if(i == leng-1)
 			{
-				tmp = tmp + 0 +string.Empty;
+				tmp = tmp + 0;
 			}
 			else
 			{
@@ -79,7 +79,7 @@ public class Data {
 		for (int i=0; i<content.Length; i++) {
 			if(i == content.Length-1)
 			{
-				tmp = tmp + content[i] +string.Empty;
+				tmp = tmp + content[i];
 			}
 			else
 			{
