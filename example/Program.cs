@@ -1,4 +1,4 @@
-// The start: plays a short scripted session of both parts on the engine stand-in, doing the host's
+// Plays a short scripted session of both parts on the engine stand-in, doing the host's
 // part (the scene, the frames and the input), and prints what comes out.
 using System.Linq;
 using UnityEngine;
