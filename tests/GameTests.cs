@@ -72,7 +72,7 @@ public class GameTests : SceneTest
 	// AdsControler and ControlAdmob
 
 	[Fact]
-	public void LoadedInterstitialIsShownOnce()
+	public void EachLoadedInterstitialIsShownOnce()
 	{
 		new GameObject("Ads").AddComponent<AdsControler>();
 		Engine.Step();
